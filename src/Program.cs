@@ -12,7 +12,7 @@ public static class Program {
 		indicator.AddComponent<Image> ();
 		indicator.AddComponent<Button> ();
 		indicator.AddComponent<Indicator> ();
-		Resources.Add ("Indicator", indicator);
+		Resources.prefabs["Indicator"] = indicator;
 
 		Application.levels["Intro"] = () => {
 			GameObject intro = new GameObject ("Intro");

@@ -65,7 +65,7 @@ namespace UnityEngine {
 		internal bool begun;
 
 		internal void Call (string method) {
-			GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (this, null);
+			GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke (this, null);
 		}
 	}
 
@@ -221,13 +221,8 @@ namespace UnityEngine {
 
 	public static class Resources {
 
-		static Dictionary<string, Object> prefabs = new Dictionary<string, Object> ();
-
-		// Host side: a prefab stays out of the running scene.
-		public static void Add (string path, GameObject prefab) {
-			Application.running.RemoveAll (b => b.gameObject == prefab);
-			prefabs[path] = prefab;
-		}
+		// Host side: each prefab by path, built before the first LoadLevel, which drops it from the running scene.
+		public static Dictionary<string, Object> prefabs = new Dictionary<string, Object> ();
 
 		public static T Load<T> (string path) where T : Object {
 			return (T) prefabs[path];
