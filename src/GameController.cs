@@ -79,7 +79,7 @@ public class GameController : MonoBehaviour {
 
 		for(int i = 0; i < song.Count; i++){
 
-			string ck =  keys[Random.Range(0, 4)];
+			string ck =  keys[Random.Range(0, keys.Length)];
 
 			charSequence.Add(ck);
 
