@@ -79,9 +79,7 @@ public class GameController : MonoBehaviour {
 
 		for(int i = 0; i < song.Count; i++){
 
-			string ck =  keys[Random.Range(0, keys.Length)];
-
-			charSequence.Add(ck);
+			charSequence.Add(keys[Random.Range(0, keys.Length)]);
 
 			GameObject ind = Instantiate (Resources.Load<GameObject> ("Indicator"));
 			Button indBtn = ind.GetComponent<Button> ();
